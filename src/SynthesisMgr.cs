@@ -414,6 +414,7 @@ public class SynthesisMgr : MonoBehaviour {
         SyGameMissonData.AddMissonNum("合成球");
         SyGameBallData.AddBall(levelUpID);
         AllBoxList[startBoxID].GetChild(0).GetComponent<ItemBall>().InitForSynthesis(startBoxID, levelUpID, isAD == 1);
+        BallMgr.ins.AddBall(levelUpID, AllBoxList[startBoxID].GetChild(0).GetComponent<ItemBall>().UUID, AllBoxList[startBoxID].position);
     }
 
     void initMgr()

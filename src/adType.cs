@@ -1,0 +1,5 @@
+public enum adType
+{
+    Interstitial,
+    Video
+}

@@ -1,0 +1,5 @@
+public enum commonRewardType
+{
+    SyntherisLevelUp,
+    BuildLevelUp
+}
