@@ -17,10 +17,10 @@ public class BasicItem : MonoBehaviour
         UUID = Guid.NewGuid().ToString();
     }
 
-    /// <summary>Hides the image unless this item is in box startBoxID.</summary>
+    /// <summary>Hides the image unless this item is in box startBoxID (a new ball may not know its box yet).</summary>
     public void Hide(int startBoxID)
     {
-        if (boxID != startBoxID)
+        if (SynthesisMgr.ins.AllBoxList.IndexOf(transform.parent) != startBoxID)
             imgItem.gameObject.SetActive(false);
     }
 

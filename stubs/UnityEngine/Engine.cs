@@ -46,7 +46,11 @@ namespace UnityEngine
         /// <summary>Forgets every object and starts anew from the given scene, PlayerPrefs read from disk.</summary>
         public static void Start(string scene)
         {
-            foreach (GameObject g in objects) g.destroyed = true;
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             objects.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear(); loads.Clear(); Errors.Clear();
             Time.time = 0;
             PlayerPrefs.Load();
