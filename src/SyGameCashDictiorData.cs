@@ -22,6 +22,12 @@ public class SyGameCashDictiorData
         return list;
     }
 
+    /// <summary>The local tiers stand until the server's replace them.</summary>
+    public static void loading_UserData()
+    {
+        tiers = LocalTiers();
+    }
+
     public static int nowVideoCount { get { return PlayerPrefs.GetInt("syGame_CashOut_Video", 0); } set { PlayerPrefs.SetInt("syGame_CashOut_Video", value); } }
 
     public static void initForNet(List<VideoCashOutData> list)

@@ -16,6 +16,7 @@ public class SyGameDataMgr
         SyGameHttpSettingData.loading_UserData();
         SyGameBasicData.loading_UserData();
         SyGameBallData.loading_UserData();
+        SyGameCashDictiorData.loading_UserData();
         SyGameOfflineData.loading_UserData();
         SyGameUseInfo.loading_UserData();
 
