@@ -14,8 +14,8 @@ public abstract class GameTest
     {
         Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory("game").FullName);
         SyGameDataMgr.isLocal = false;
-        // A closed port on this machine: the server is down unless a test starts one.
-        NetMgr.ServerUrl = "http://127.0.0.1:9/";
+        // A free port on this machine: the server is down unless a test starts one there.
+        ServerTest.FreePort(out NetMgr.ServerUrl);
         UnityEngine.Random.InitState(7);
     }
 

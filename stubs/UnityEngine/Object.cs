@@ -154,10 +154,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Call(this, methodName, Time.time + time)); }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(c => c.target == this && c.method == methodName); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(c => c.target == this); }
         public bool IsInvoking(string methodName) { return Engine.invokes.Exists(c => c.target == this && c.method == methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-        public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
     }
 
     public class Transform : Component, IEnumerable

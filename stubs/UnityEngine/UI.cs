@@ -115,14 +115,13 @@ namespace UnityEngine.Networking
     }
 
     /// <summary>Handed on to HttpClient; the result is read on the main thread once the task completes.</summary>
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly string url, method, body;
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandlerBuffer();
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
-        public long responseCode { get; private set; }
 
         UnityWebRequest(string url, string method, string body) { this.url = url; this.method = method; this.body = body; }
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET", null); }
@@ -138,12 +137,10 @@ namespace UnityEngine.Networking
             {
                 HttpResponseMessage res = method == "GET" ? await client.GetAsync(url)
                     : await client.PostAsync(url, new StringContent(body ?? "", System.Text.Encoding.UTF8, "application/x-www-form-urlencoded"));
-                responseCode = (long)res.StatusCode;
-                isHttpError = responseCode >= 400;
+                isHttpError = (int)res.StatusCode >= 400;
                 downloadHandler.data = await res.Content.ReadAsByteArrayAsync();
             }
             catch (Exception) { isNetworkError = true; }
         }
-        public void Dispose() { }
     }
 }
