@@ -109,7 +109,7 @@ namespace UnityEngine
         }
         static void Collect(Transform t, List<MonoBehaviour> list)
         {
-            if (!t.gameObject.activeSelf || !t) return;
+            if (!t || !t.gameObject.activeSelf) return;
             foreach (Component c in t.gameObject.components)
                 if (c is MonoBehaviour b && b.enabled) list.Add(b);
             foreach (Transform child in t.children.ToList()) Collect(child, list);
@@ -150,11 +150,10 @@ namespace UnityEngine
             foreach (Transform child in g.transform.children.ToList())
                 if (child.gameObject.activeSelf) Activate(child.gameObject);
         }
+        /// <summary>Coroutines stop when their object goes inactive, as in Unity.</summary>
         internal static void Deactivate(GameObject g)
         {
             routines.RemoveAll(r => r.owner.gameObject == g);
-            foreach (Component c in g.components)
-                if (c is MonoBehaviour b) Send(b, "OnDisable");
             foreach (Transform child in g.transform.children) Deactivate(child.gameObject);
         }
 
