@@ -2,7 +2,6 @@
 // from standard input, one a line, and quits at their end (PlayerPrefs saved for the next start).
 //   dotnet run --project host -- [--server URL] [--local]
 using System;
-using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -46,16 +45,18 @@ public static class Host
                 for (int i = 0; i < frames; i++) Engine.Tick();
                 return "";
             case "click":
-                Button button = Find(w[1])?.GetComponent<Button>();
-                if (button == null) return "no button at " + w[1];
-                button.onClick.Invoke();
+                Button button = GameObject.Find(w[1])?.GetComponent<Button>();
+                Toggle toggle = GameObject.Find(w[1])?.GetComponent<Toggle>();
+                if (button != null) button.onClick.Invoke();
+                else if (toggle != null) toggle.isOn = true;
+                else return "no button at " + w[1];
                 return "";
             case "drag":
-                return Drag(Find(w[1]), Find(w[2]));
+                return Drag(GameObject.Find(w[1]), GameObject.Find(w[2]));
             case "contact":
             case "stay":
             case "leave":
-                return Contact(w[0], Find(w[1]), Find(w[2]));
+                return Contact(w[0], GameObject.Find(w[1]), GameObject.Find(w[2]));
             case "pause":
                 Engine.Pause(true);
                 return "";
@@ -69,12 +70,6 @@ public static class Host
                 return Screen();
         }
         return "unknown command: " + w[0];
-    }
-
-    /// <summary>A path from a scene root, or a name that GameObject.Find knows.</summary>
-    static GameObject Find(string path)
-    {
-        return GameObject.Find(path) ?? GameObject.Find(path.Split('/').Last());
     }
 
     static string Drag(GameObject from, GameObject to)

@@ -10,6 +10,7 @@ public class SynthesisAni : MonoBehaviour
     {
         boxID = box;
         level = _level;
+        CancelInvoke("aniEnd");
         Invoke("aniEnd", 0.5f);
     }
 

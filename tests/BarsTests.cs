@@ -111,17 +111,15 @@ public class BarsTests : GameTest
         Assert.Equal("当前余额不足，无法提现", News());
 
         SyGameBasicData.NowScore = 20000;
-        Find("UIMgr/CashOut/Tiers/Tier2").GetComponent<Toggle>().isOn = true;
+        Run("click UIMgr/CashOut/Tiers/Tier2", "wait 0.1");
         Assert.False(Find("UIMgr/CashOut/Tiers/Tier1").GetComponent<Toggle>().isOn);
-        Run("wait 0.1");
         Assert.Equal("≈2.00元", Text("UIMgr/CashOut/Cash2"));
         Run("wait 1.1", "click UIMgr/CashOut/btnPassCashOut");
         Assert.Equal("先提现上一个档位", News());
 
         SyGameCashDictiorData.SuccessTixian(30, 1, false);
         Run("click TopBox/btnCashOut");
-        Find("UIMgr/CashOut/Tiers/Tier1").GetComponent<Toggle>().isOn = true;
-        Find("UIMgr/CashOut/Tiers/Tier2").GetComponent<Toggle>().isOn = true;
+        Run("click UIMgr/CashOut/Tiers/Tier1", "click UIMgr/CashOut/Tiers/Tier2");
         Assert.Equal("0/3", Text("UIMgr/CashOut/Tips/Video"));
         Run("wait 1.1", "click UIMgr/CashOut/btnPassCashOut");
         Assert.Equal("视频币不足， 看视频提升进度", News());

@@ -118,15 +118,18 @@ public class BoardTests : GameTest
     public void AutoMergeMergesAPairEveryTwoSecondsWhileNoWindowShows()
     {
         Play();
-        Balls(1, 1, 2, 2);
+        Balls(1, 1, 2, 2, 3);
         Run("click BottomBox/btnAuto", "wait 2.1");
         Assert.Null(Item("L2"));
-        Run("wait 0.5");
-        Assert.Equal(2, Item("L1").level);
+        // A drag merge while the auto merge animates restarts the animation: one completion, the drag's.
+        Run("drag Board/LeftBoxList/L4 Board/LeftBoxList/L3", "wait 0.6");
+        Assert.Equal(3, Item("L3").level);
+        Assert.Single(Balls());
+        Assert.Equal(1, SyGameMissonData.GetNum("合成球"));
         Run("click BottomBox/btnDividents", "wait 2");
-        Assert.NotNull(Item("L3"));
+        Assert.NotNull(Item("L5"));
         Run("click UIMgr/Dividents/btnClose", "wait 2");
-        Assert.Null(Item("L3"));
+        Assert.Null(Item("L5"));
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: a small HTTP server on 127.0.0.1. POST gameSetting answers the
+// Stand-in for the game's server: a small HTTP server on 127.0.0.1 and localhost. POST gameSetting answers the
 // game_setting of game_setting.json beside it with the time now; POST cash and uploadInfo answer
 // code 0; GET head.png is a blank PNG. Start: dotnet run --project stubs/GameServer -- PORT
 using System;
@@ -26,6 +26,7 @@ public class GameServer
     {
         GameServer server = new GameServer();
         server.listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        server.listener.Prefixes.Add("http://localhost:" + port + "/");
         server.listener.Start();
         Task.Run(server.Serve);
         return server;
