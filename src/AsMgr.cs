@@ -36,8 +36,8 @@ public class AsMgr : MonoBehaviour
         jsonObj.Add("goods_id", goodsId);
         NetMgr.post("cash", jsonObj.ToString(), (string res) =>
         {
-            JsonObject resObj = SimpleJson.SimpleJson.DeserializeObject(res) as JsonObject;
-            if (resObj != null && resObj.ContainsKey("code") && resObj.GetInt("code") == 0)
+            JsonObject resObj = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(res);
+            if (resObj.GetInt("code") == 0)
                 ok();
             else
                 fail();

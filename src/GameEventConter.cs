@@ -31,12 +31,10 @@ public class GameEventConter
             events[type].Remove(handler);
     }
 
-    /// <summary>Handlers of destroyed objects (an earlier scene's) are dropped, not called.</summary>
     public void DispatchEvent(GMEventType type, params object[] args)
     {
         if (!events.ContainsKey(type))
             return;
-        events[type].RemoveAll(h => h.Target is UnityEngine.Object o && !o);
         foreach (GameEventHandler handler in events[type].ToArray())
         {
             handler(args);

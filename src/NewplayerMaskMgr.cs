@@ -1,18 +1,15 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>The new-player guide mask: a circle over one of its targets, with an optional hand.</summary>
+/// <summary>The new-player guide mask: a circle over one of its targets.</summary>
 public class NewplayerMaskMgr : MonoBehaviour
 {
     public static NewplayerMaskMgr _Ins;
 
     public GameObject mask;
-    public GameObject hand;
     public List<Transform> targets;
 
     private int target;
-    private bool showHand;
-    private bool closeOnClick;
 
     void Awake()
     {
@@ -23,8 +20,6 @@ public class NewplayerMaskMgr : MonoBehaviour
     public void showCircleMask(int target, bool showHand, bool closeOnClick, float delay)
     {
         this.target = target;
-        this.showHand = showHand;
-        this.closeOnClick = closeOnClick;
         CancelInvoke("showMask");
         Invoke("showMask", delay);
     }
@@ -33,14 +28,6 @@ public class NewplayerMaskMgr : MonoBehaviour
     {
         mask.SetActive(true);
         mask.transform.position = targets[target].position;
-        hand.SetActive(showHand);
-    }
-
-    /// <summary>The mask's own button.</summary>
-    public void OnClickMask()
-    {
-        if (closeOnClick)
-            closeMask();
     }
 
     public void closeMask()

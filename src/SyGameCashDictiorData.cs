@@ -48,12 +48,8 @@ public class SyGameCashDictiorData
     /// <summary>Marks the tier done and spends its videos; show opens the success window.</summary>
     public static void SuccessTixian(int money, int goods_id, bool show)
     {
-        VideoCashOutData tier = tiers.Find(t => t.goods_id == goods_id && t.money == money);
         PlayerPrefs.SetString(doneUrl, PlayerPrefs.GetString(doneUrl) + "," + goods_id);
-        if (tier != null)
-        {
-            nowVideoCount -= tier.video;
-        }
+        nowVideoCount -= tiers.Find(t => t.goods_id == goods_id && t.money == money).video;
         if (show)
         {
             UIMgr.ins.ShowUI(GameUIType.CashOutSuccess);

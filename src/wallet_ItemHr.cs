@@ -5,12 +5,9 @@ using UnityEngine.UI;
 public class wallet_ItemHr : MonoBehaviour
 {
     public Text lbVideo;
-    public Image progress;
 
     public void UpdataData_Video(int need)
     {
-        int now = SyGameCashDictiorData.nowVideoCount;
-        lbVideo.text = now + "/" + need;
-        progress.fillAmount = need > 0 ? Mathf.Clamp01(now / (float)need) : 1;
+        lbVideo.text = SyGameCashDictiorData.nowVideoCount + "/" + need;
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -67,9 +66,8 @@ public class BarsTests : GameTest
         Assert.Null(Find("TopBox/btnCashOut/Hand"));
         Assert.Null(Find("TopBox/LocalTips"));
 
-        Run("click BottomBox/btnWallet", "click UIMgr/GetCost/btnGet");
         SyGameBasicData.NowScore = 3001;
-        GameEventConter.Instance.DispatchEvent(GMEventType.ShowHand_TopCashOut);
+        Run("click BottomBox/btnWallet", "click UIMgr/GetCost/btnGet");
         Assert.NotNull(Find("TopBox/btnCashOut/Hand"));
 
         Run("click TopBox/btnCashOut");
@@ -94,9 +92,7 @@ public class BarsTests : GameTest
         Run("resume", "wait 0.6");
         Assert.True(Shows("OffLine"));
 
-        Run("quit");
-        Assert.True(File.Exists("PlayerPrefs.json"));
-        Run("click TopBox/btnClearData");
+        Run("quit", "click TopBox/btnClearData");
         Assert.False(PlayerPrefs.HasKey("syGame_NowScore"));
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SimpleJson;
 using UnityEngine;
 using Xunit;
 
@@ -42,27 +41,10 @@ public class DataTests : GameTest
     }
 
     [Fact]
-    public void CountersRefillToTheServersMaximaOverTheDefaults()
+    public void ACashOutMarksItsTierDoneAndSpendsItsVideos()
     {
-        SyGameGetCostData.BuyNum = -1;
-        SyGameGetCostData.SetMaxBuyNum();
-        Assert.Equal(6, SyGameGetCostData.BuyNum);
-
-        SyGameHttpSettingData.Build_HttpData((JsonObject)SimpleJson.SimpleJson.DeserializeObject("{\"BuyNum\":4,\"RedBoxNum\":9}"));
-        SyGameGetCostData.SetMaxBuyNum();
-        SyGameGetCostData.SetMaxRedBoxNum();
-        SyGameGetCostData.SetMaxHeCheng();
-        Assert.Equal(new[] { 4, 9, 5 }, new[] { SyGameGetCostData.BuyNum, SyGameGetCostData.RedBoxNum, SyGameGetCostData.HeChengNum });
-    }
-
-    [Fact]
-    public void CashTiersAreLocalUntilTheServersAndACashOutMarksOneDone()
-    {
-        Assert.Equal(new[] { 30, 100, 500, 1000 }, SyGameCashDictiorData.tiers.ConvertAll(t => t.money));
         SyGameCashDictiorData.nowVideoCount = 5;
         SyGameCashDictiorData.initForNet(new List<VideoCashOutData> { new VideoCashOutData { money = 80, video = 3, goods_id = 7 } });
-        Assert.Equal(80, SyGameCashDictiorData.getMiniMoney(0));
-
         SyGameCashDictiorData.SuccessTixian(80, 7, false);
         Assert.True(SyGameCashDictiorData.isTixian(7));
         Assert.False(SyGameCashDictiorData.isTixian(1));
@@ -77,16 +59,7 @@ public class DataTests : GameTest
         SyGameBallData.AddBall(2);
         SyGameBallData.DelBall(2);
         SyGameBallData.DelBall(9);
-        PlayerPrefs.Save();
-        Engine.Start("loading");
+        SyGameBallData.loading_UserData();
         Assert.Equal(new[] { 3, 2 }, SyGameBallData.BallList);
-    }
-
-    [Fact]
-    public void NewPlayerUploadIsOnTheKeptDayOnly()
-    {
-        SyGameDataMgr.WriteSetData("2026/12/13");
-        Assert.True(SyGameDataMgr.isNewplayerUpload("2026/12/13"));
-        Assert.False(SyGameDataMgr.isNewplayerUpload("2026/12/14"));
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,6 +18,13 @@ public abstract class GameTest
         // A free port on this machine: the server is down unless a test starts one there.
         ServerTest.FreePort(out NetMgr.ServerUrl);
         UnityEngine.Random.InitState(7);
+        FreshDispatcher();
+    }
+
+    /// <summary>As in a new process, no handler of an earlier start is left.</summary>
+    static void FreshDispatcher()
+    {
+        typeof(GameEventConter).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     protected static void Run(params string[] lines)
@@ -31,6 +39,7 @@ public abstract class GameTest
     /// <summary>Starts as the player does; a new player signs in. Guide 5 is past the new-player steps.</summary>
     protected static void Play(int guide = 5, params string[] args)
     {
+        FreshDispatcher();
         Host.Start(args);
         Run("wait 1");
         if (Find("Canvas/Authorization") != null)

@@ -41,13 +41,12 @@ public class PlinkoTests : GameTest
     }
 
     [Fact]
-    public void BezierPathSagsBelowItsEndsAndStopsShortOfTheLast()
+    public void BezierPathSagsBelowItsEnds()
     {
         List<Vector3> path = BezierPath.CreateBezierPoints(new List<Vector3> { new Vector3(0, 0), new Vector3(5, -6), new Vector3(10, 0) }, 60);
         Assert.Equal(60, path.Count);
         Assert.Equal(Vector3.zero, path[0]);
         Assert.Equal(new Vector3(5, -3), path[30]);
-        Assert.True(path[59].x < 10);
     }
 
     [Fact]

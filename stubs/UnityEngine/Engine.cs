@@ -355,7 +355,7 @@ namespace UnityEngine
             };
             Action call = () =>
             {
-                try { m.Invoke(receiver(), m.GetParameters().Length == 0 ? null : new object[] { ((UI.Toggle)c).isOn }); }
+                try { m.Invoke(receiver(), null); }
                 catch (TargetInvocationException e) { Engine.Report(e.InnerException); }
             };
             if (c is UI.Button b) b.onClick.AddListener(() => call());
@@ -382,11 +382,8 @@ namespace UnityEngine
                 Vector3 vec = new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
                 return t == typeof(Vector3) ? vec : (object)(Vector2)vec;
             }
-            if (t == typeof(Sprite)) return Resources.Load(v.GetString(), typeof(Sprite));
-            if (t.IsEnum) return Enum.Parse(t, v.GetString());
             if (t == typeof(string)) return v.GetString();
-            if (t == typeof(bool)) return v.GetBoolean();
-            return System.Convert.ChangeType(v.GetDouble(), t);
+            return v.GetBoolean();
         }
 
         static string Str(JsonElement e, string name)

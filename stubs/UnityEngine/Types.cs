@@ -148,7 +148,7 @@ namespace UnityEngine
             if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(file + ".json"))
                 o = new GameObject(Path.GetFileName(path), true) { prefabPath = file + ".json" };
             else if (type.IsAssignableFrom(typeof(Sprite)) && File.Exists(file + ".png"))
-                o = new Sprite(new Texture2D(File.ReadAllBytes(file + ".png"))) { name = Path.GetFileName(path) };
+                o = new Sprite { name = Path.GetFileName(path) };
             else if (type.IsAssignableFrom(typeof(AudioClip)) && File.Exists(file + ".wav"))
                 o = new AudioClip { name = Path.GetFileName(path) };
             if (o != null) cache[key] = o;
@@ -165,9 +165,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        internal Sprite(Texture2D texture) { this.texture = texture; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(texture) { name = "Sprite" }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = "Sprite" }; }
     }
 
     /// <summary>Keeps the PNG bytes; width and height come from the PNG header.</summary>
@@ -225,7 +223,6 @@ namespace UnityEngine
         public Collision2D(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; private set; }
         public Transform transform { get { return gameObject.transform; } }
-        public Collider2D collider { get { return gameObject.GetComponent<Collider2D>(); } }
     }
 
     public class GUIStyle
