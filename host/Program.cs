@@ -45,8 +45,9 @@ public static class Host
                 for (int i = 0; i < frames; i++) Engine.Tick();
                 return "";
             case "click":
-                Button button = GameObject.Find(w[1])?.GetComponent<Button>();
-                Toggle toggle = GameObject.Find(w[1])?.GetComponent<Toggle>();
+                GameObject target = GameObject.Find(w[1]);
+                Button button = target?.GetComponent<Button>();
+                Toggle toggle = target?.GetComponent<Toggle>();
                 if (button != null) button.onClick.Invoke();
                 else if (toggle != null) toggle.isOn = true;
                 else return "no button at " + w[1];
