@@ -100,9 +100,10 @@ public class Ball : MonoBehaviour
         GetComponent<Rigidbody2D>().gravityScale = 1f;
         imgItem.transform.GetComponent<TrailRenderer>().enabled = false;
 
-        // Guide step 4 shows the mask once, because the coroutine raises PlayerGuide past 4.
+        // Guide step 4 shows the mask once, because PlayerGuide is raised past 4 here.
         if(SyGameBasicData.PlayerGuide == 4)
         {
+            SyGameBasicData.PlayerGuide++;
             StartCoroutine(ShowNewPlayMask());
         }
     }
@@ -111,7 +112,6 @@ public class Ball : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         Debug.Log("@@@___ShowNewPlayMask_");
-        SyGameBasicData.PlayerGuide++;
         NewplayerMaskMgr._Ins.showCircleMask(3, false, false, 0.3f);
         yield return new WaitForSeconds(2.5f);
         NewplayerMaskMgr._Ins.closeMask();

@@ -108,7 +108,8 @@ public class Enemy : MonoBehaviour
             {
                 dragonBones.gameObject.SetActive(true);
                 dragonBones.animation.Play("newAnimation", 1);
-                GoldDragonBones.gameObject.SetActive(false);
+                if (GoldDragonBones != null)
+                    GoldDragonBones.gameObject.SetActive(false);
                 transform.parent.GetComponent<EnemyBox>().StartIdle();
             }
 

@@ -185,12 +185,13 @@ public class SynthesisMgr : MonoBehaviour {
     }
 
     /// <summary>
-    /// Merges the first equal-level pair in box order, keeping the lower-index box as the target.
-    /// Only one merge happens per call, and it is skipped while all UI is hidden.
+    /// Merges the first equal-level pair below MaxLevel in box order, keeping the lower-index box
+    /// as the target. Only one merge happens per call, and it is skipped while all UI is hidden or
+    /// a merge animates.
     /// </summary>
     void AutoSynthesis()
     {
-        if (UIMgr.ins.IsHideAllUI())
+        if (UIMgr.ins.IsHideAllUI() || isLock_Hecheng)
         {
             return;
         }
@@ -201,7 +202,7 @@ public class SynthesisMgr : MonoBehaviour {
 			if (AllBoxList[i].childCount > 0)
             {
                 int _level = AllBoxList[i].GetChild(0).GetComponent<BasicItem>().level;
-                if (_level > 0)
+                if (_level > 0 && _level < SyGameBasicData.MaxLevel)
                 {
                     for (int j = i + 1; j < AllBoxList.Count; j++)
                     {
@@ -230,6 +231,7 @@ public class SynthesisMgr : MonoBehaviour {
                                     }
                                 }
 
+                                isLock_Hecheng = true;
                                 SoundMgr.ins.PlaySound("fit");
                                 AllBoxList[startBoxID].GetChild(0).transform.GetComponent<Animator>().SetTrigger("Hide");
                                 mySynthesisAni.transform.position = AllBoxList[startBoxID].transform.position;
@@ -238,6 +240,7 @@ public class SynthesisMgr : MonoBehaviour {
                                 mySynthesisAni.gameObject.SetActive(false);
                                 mySynthesisAni.gameObject.SetActive(true);
                                 mySynthesisAni.PlayAni(startBoxID, _level2);
+                                Invoke("SaveSynthesisBoxID", 1);
                                 return;
                             }
                         }

@@ -184,6 +184,7 @@ public class TopBoxMgr : MonoBehaviour
 
 			SaveTextureToFile(texture, weburl);
 		}
+		www.Dispose();
 	}
 
      void SaveTextureToFile(Texture2D texture,string url) 

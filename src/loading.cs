@@ -250,7 +250,7 @@ public class loading : MonoBehaviour
                     {//服务器
                         // timestemp is in milliseconds. For example, 1700000000123 becomes
                         // 1700000000 seconds before it is turned into a local date.
-                        long canUpload_timeStamp = Mathf.FloorToInt(jsonObjdata.GetLong("timestemp") / 1000);
+                        long canUpload_timeStamp = jsonObjdata.GetLong("timestemp") / 1000;
                         DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
                         string todayTime = dateTimeStart.AddSeconds(canUpload_timeStamp).ToShortDateString();
 
@@ -341,7 +341,7 @@ public class loading : MonoBehaviour
                         if (jsonObjdata.ContainsKey("timestemp"))
                         {
 
-                            long canUpload_timeStamp = Mathf.FloorToInt(jsonObjdata.GetLong("timestemp") / 1000);
+                            long canUpload_timeStamp = jsonObjdata.GetLong("timestemp") / 1000;
 
                             DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
                             string todayTime = dateTimeStart.AddSeconds(canUpload_timeStamp).ToShortDateString();

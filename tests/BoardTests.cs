@@ -118,18 +118,29 @@ public class BoardTests : GameTest
     public void AutoMergeMergesAPairEveryTwoSecondsWhileNoWindowShows()
     {
         Play();
-        Balls(1, 1, 2, 2, 3);
+        Balls(1, 1, 2, 2, 2, 2);
         Run("click BottomBox/btnAuto", "wait 2.1");
         Assert.Null(Item("L2"));
-        // A drag merge while the auto merge animates restarts the animation: one completion, the drag's.
+        // A drag merge while the auto merge animates is refused, and the auto merge completes.
         Run("drag Board/LeftBoxList/L4 Board/LeftBoxList/L3", "wait 0.6");
-        Assert.Equal(3, Item("L3").level);
+        Assert.Equal(2, Item("L1").level);
+        Assert.Equal(2, Item("L4").level);
         Assert.Single(Balls());
         Assert.Equal(1, SyGameMissonData.GetNum("合成球"));
+        // No auto merge starts while a drag merge animates.
+        Run("wait 1.1", "drag Board/LeftBoxList/L4 Board/LeftBoxList/L3", "wait 0.6");
+        Assert.Equal(3, Item("L3").level);
+        Assert.Equal(2, SyGameMissonData.GetNum("合成球"));
         Run("click BottomBox/btnDividents", "wait 2");
         Assert.NotNull(Item("L5"));
         Run("click UIMgr/Dividents/btnClose", "wait 2");
         Assert.Null(Item("L5"));
+        Run("wait 1");
+        Assert.Equal(new[] { 3, 0, 3, 0, 0, 2 }, SyGameBasicData.SynthesisBox.Take(6));
+        Balls(SyGameBasicData.MaxLevel, SyGameBasicData.MaxLevel);
+        Run("wait 4.1");
+        Assert.Equal(4, Item("L1").level);
+        Assert.Equal(SyGameBasicData.MaxLevel, Item("L4").level);
     }
 
     [Fact]

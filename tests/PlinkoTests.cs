@@ -149,6 +149,14 @@ public class PlinkoTests : GameTest
         Assert.Equal(1, SyGameMissonData.GetNum("消除方块"));
         Assert.Equal(map.GetComponentsInChildren().Length, map.EnemyNum);
         AssertApart(map);
+
+        // A block with a break animation and no gold animation breaks the same way.
+        enemy = Find("Enemy").GetComponent<Enemy>();
+        enemy.GoldDragonBones = null;
+        Ball(30);
+        Run("contact Ball Enemy", "wait 1.1");
+        Assert.True(enemy == null);
+        Assert.Equal(2, SyGameMissonData.GetNum("消除方块"));
     }
 
     static void AssertApart(MapMgr map)

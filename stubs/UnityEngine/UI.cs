@@ -126,6 +126,7 @@ namespace UnityEngine.Networking
         UnityWebRequest(string url, string method, string body) { this.url = url; this.method = method; this.body = body; }
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET", null); }
         public static UnityWebRequest Post(string uri, string postData) { return new UnityWebRequest(uri, "POST", postData); }
+        public void Dispose() { }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
