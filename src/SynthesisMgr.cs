@@ -240,7 +240,6 @@ public class SynthesisMgr : MonoBehaviour {
                                 mySynthesisAni.gameObject.SetActive(false);
                                 mySynthesisAni.gameObject.SetActive(true);
                                 mySynthesisAni.PlayAni(startBoxID, _level2);
-                                Invoke("SaveSynthesisBoxID", 1);
                                 return;
                             }
                         }
@@ -403,7 +402,7 @@ public class SynthesisMgr : MonoBehaviour {
 
     /// <summary>
     /// args are the box index, the level, and an ad flag where 1 means true. Each call counts one
-    /// merge mission and one ball of that level.
+    /// merge mission and one ball of that level, and saves the board.
     /// </summary>
     void SynthesisAniEvenet(params object[] args)
     {
@@ -418,6 +417,7 @@ public class SynthesisMgr : MonoBehaviour {
         SyGameBallData.AddBall(levelUpID);
         AllBoxList[startBoxID].GetChild(0).GetComponent<ItemBall>().InitForSynthesis(startBoxID, levelUpID, isAD == 1);
         BallMgr.ins.AddBall(levelUpID, AllBoxList[startBoxID].GetChild(0).GetComponent<ItemBall>().UUID, AllBoxList[startBoxID].position);
+        Invoke("SaveSynthesisBoxID", 0.05f);
     }
 
     void initMgr()

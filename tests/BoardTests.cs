@@ -93,8 +93,9 @@ public class BoardTests : GameTest
         Assert.Equal("3", Text("UIMgr/commonReward/Level"));
         Assert.Equal(4, SyGameGetCostData.Max_Hecheng_fullvideo);
         Assert.Equal(8, SyGameGetCostData.HeChengNumtoVideo);
-        Run("click UIMgr/commonReward/btnGet");
+        Run("wait 1", "click UIMgr/commonReward/btnGet", "wait 0.1");
         Assert.Equal(3, Item("L3").level);
+        Assert.Equal(3, SyGameBasicData.SynthesisBox[2]);
     }
 
     [Fact]
