@@ -81,7 +81,7 @@ public class Ball : MonoBehaviour
             epos
         };
         //这里的anchorpoints的个数等于阶数；60是用来绘制曲线的点个数，这个值越大曲线越平滑
-        System.Collections.Generic.List<UnityEngine.Vector3> bezierPath = BezierPath.CreateBezierPoints(anchorpoints, 60);
+        List<Vector3> bezierPath = BezierPath.CreateBezierPoints(anchorpoints, 60);
 
         // The ball starts at 2.1 times its size and shrinks to 1 over the same 0.8 s as the
         // flight.
@@ -200,7 +200,7 @@ public class Ball : MonoBehaviour
         if (collision.gameObject.tag == "Zone")
         {
             transform.SetParent(BallMgr.ins.BallMgr_Parent);
-            imgItem.transform.transform.GetComponent<TrailRenderer>().enabled = true;
+            imgItem.transform.GetComponent<TrailRenderer>().enabled = true;
         }
     }
     private void OnTriggerExit2D(Collider2D collider)
@@ -208,7 +208,7 @@ public class Ball : MonoBehaviour
         if (collider.gameObject.tag == "Zone")
         {
             transform.SetParent(BallMgr.ins.BallMgr_Parent);
-            imgItem.transform.transform.GetComponent<TrailRenderer>().enabled = true;
+            imgItem.transform.GetComponent<TrailRenderer>().enabled = true;
         }
     }
 
@@ -231,7 +231,7 @@ public class Ball : MonoBehaviour
             if (collision.gameObject.tag == "Finish" && isInit)
             {
                 GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-                imgItem.transform.transform.GetComponent<TrailRenderer>().enabled = false;
+                imgItem.transform.GetComponent<TrailRenderer>().enabled = false;
             }
         }
     }
@@ -281,7 +281,7 @@ public class Ball : MonoBehaviour
             CanvasNewsMgr.ins.showBallReward(level, AllReward);
             AllReward = 0;
         }
-        BallMgr.ins.Invoke_switchNullBallTips(); ;
+        BallMgr.ins.Invoke_switchNullBallTips();
         Destroy(gameObject);
     }
 }

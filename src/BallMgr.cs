@@ -53,7 +53,7 @@ public class BallMgr : MonoBehaviour
         o.GetComponent<Ball>().Init(level, uid);
 
 
-        Vector3 epos = startPoint.transform.position;
+        Vector3 epos = startPoint.position;
         epos.x += Random.Range(-0.5f, 0.5f);
 
         // Vector3.zero is the marker for no flight.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 public class BezierPath : MonoBehaviour
 {
@@ -9,15 +10,15 @@ public class BezierPath : MonoBehaviour
     /// <param name="anchorpoints">贝塞尔阶数，这里不能有重复，如果3个阶数需要是初始点 + 2个点，4个阶数则需要是初始点 + 3个点，0,0  0,5  5,5  5,0将形成U形图</param>
     /// <param name="pointsAmount">绘制曲线的点个数，数目越大，曲线越平滑</param>
     /// <returns></returns>
-    public static System.Collections.Generic.List<UnityEngine.Vector3> CreateBezierPoints(System.Collections.Generic.List<UnityEngine.Vector3> anchorpoints, int pointsAmount)
+    public static List<Vector3> CreateBezierPoints(List<Vector3> anchorpoints, int pointsAmount)
     {
-        System.Collections.Generic.List<UnityEngine.Vector3> pointsCache = new System.Collections.Generic.List<UnityEngine.Vector3>();
+        List<Vector3> pointsCache = new List<Vector3>();
 
         for (int i = 0; i < pointsAmount; i++)
         {
             // t runs from 0 to (n-1)/n, so the end anchor is never included. With 60 points, the
             // last t is 59/60.
-            UnityEngine.Vector3 p1 = MultiPointBezier(anchorpoints, i / (float)pointsAmount);
+            Vector3 p1 = MultiPointBezier(anchorpoints, i / (float)pointsAmount);
 
             pointsCache.Add(p1);
         }
@@ -30,7 +31,7 @@ public class BezierPath : MonoBehaviour
     /// <param name="points">贝塞尔曲线阶数</param>
     /// <param name="t">时间，范围：0到1，0是开始，1是结束</param>
     /// <returns></returns>
-    static UnityEngine.Vector3 MultiPointBezier(System.Collections.Generic.List<UnityEngine.Vector3> points, float t)
+    static Vector3 MultiPointBezier(List<Vector3> points, float t)
     {
         int n = points.Count;
         float x = 0;
@@ -39,13 +40,13 @@ public class BezierPath : MonoBehaviour
         //贝塞尔公式
         for (int i = 0; i < n; i++)
         {
-            UnityEngine.Vector3 p = points[i];
+            Vector3 p = points[i];
             // This is the Bernstein term for each anchor. z is ignored and the result always has z
             // = 0.
             x += p.x * Mathf.Pow(1 - t, n - 1 - i) * Mathf.Pow(t, i) * erxiangshi(n - 1, i);
             y += p.y * Mathf.Pow(1 - t, n - 1 - i) * Mathf.Pow(t, i) * erxiangshi(n - 1, i);
         }
-        return new UnityEngine.Vector3(x, y, 0);
+        return new Vector3(x, y, 0);
     }
 
     //二项式系数

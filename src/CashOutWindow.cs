@@ -81,7 +81,7 @@ public class CashOutWindow : BaseUI {
         for (int i = 0; i < cashOutButtons.Count; i++)
         {
             // btnID is 1-based: button i is on when btnID equals i + 1.
-            cashOutButtons[i].IsOn = (btnID == (i + 1)) ? true : false;
+            cashOutButtons[i].IsOn = btnID == i + 1;
         }
     }
 
@@ -191,7 +191,7 @@ public class CashOutWindow : BaseUI {
         // UpdateLocalData returns the id, goods id, money and video count, in that order.
         for (int i = 0; i < cashOutButtons.Count; i++)
         {
-            cashOutButtons[i].GetComponent<WalletWindow_VideoCashOutButton>().Init(i, btnSwitchData);
+            cashOutButtons[i].Init(i, btnSwitchData);
             object[] datas = cashOutButtons[i].UpdateLocalData();
             int id = int.Parse(datas[0].ToString());
             if (!isBreak && id > 0)

@@ -36,8 +36,7 @@ public class EnemyBox : MonoBehaviour
 
         if (o != null)
         {
-            Vector3 pos = transform.position;
-            o.position = pos; ;
+            o.position = transform.position;
             o.SetParent(transform);
             o.localScale = Vector3.one;
             isShow = true;

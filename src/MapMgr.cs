@@ -102,7 +102,7 @@ public class MapMgr : MonoBehaviour {
 		int index = Random.Range(0, enemys.Length);
 		Transform enemy = GameObject.Instantiate(enemys[index]);
 		Enemy Eny = enemy.GetComponent<Enemy>();
-		Eny.lbNumber.transform.rotation = Quaternion.Euler(0, 0, 0);
+		Eny.lbNumber.transform.rotation = Quaternion.identity;
 		Eny.Init();
 		return enemy;
 	}

@@ -144,8 +144,8 @@ public class SynthesisMgr : MonoBehaviour {
                             if (_level == _level2)
                             {
                                 isFind = true;
-                                MoveHand.transform.position = AllBoxList[i].transform.position;
-                                iTween.MoveTo(MoveHand, iTween.Hash("position", AllBoxList[j].transform.position, "time", 1f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
+                                MoveHand.transform.position = AllBoxList[i].position;
+                                iTween.MoveTo(MoveHand, iTween.Hash("position", AllBoxList[j].position, "time", 1f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
                                 break;
                             }
                         }
@@ -233,8 +233,8 @@ public class SynthesisMgr : MonoBehaviour {
 
                                 isLock_Hecheng = true;
                                 SoundMgr.ins.PlaySound("fit");
-                                AllBoxList[startBoxID].GetChild(0).transform.GetComponent<Animator>().SetTrigger("Hide");
-                                mySynthesisAni.transform.position = AllBoxList[startBoxID].transform.position;
+                                AllBoxList[startBoxID].GetChild(0).GetComponent<Animator>().SetTrigger("Hide");
+                                mySynthesisAni.transform.position = AllBoxList[startBoxID].position;
                                 // Turning it off and then on restarts the animation even if it is
                                 // still playing.
                                 mySynthesisAni.gameObject.SetActive(false);
@@ -363,8 +363,8 @@ public class SynthesisMgr : MonoBehaviour {
                     }
 
                     SoundMgr.ins.PlaySound("fit");
-                    AllBoxList[endBoxID].GetChild(0).transform.GetComponent<Animator>().SetTrigger("Hide");
-                    mySynthesisAni.transform.position = AllBoxList[endBoxID].transform.position;
+                    AllBoxList[endBoxID].GetChild(0).GetComponent<Animator>().SetTrigger("Hide");
+                    mySynthesisAni.transform.position = AllBoxList[endBoxID].position;
                     mySynthesisAni.gameObject.SetActive(false);
                     mySynthesisAni.gameObject.SetActive(true);
 
@@ -637,7 +637,7 @@ public class SynthesisMgr : MonoBehaviour {
         SoundMgr.ins.PlaySound("build");
         if (BuildLight_DragonBones != null)
         {
-            BuildLight_DragonBones.transform.position = AllBoxList[boxID].transform.position; ;
+            BuildLight_DragonBones.transform.position = AllBoxList[boxID].position;
             if(!BuildLight_DragonBones.gameObject.activeSelf)
                 BuildLight_DragonBones.gameObject.SetActive(true);
             // Plays the build animation once at the new box.
@@ -649,7 +649,7 @@ public class SynthesisMgr : MonoBehaviour {
     {
         if (SynthesisLight != null)
         {
-            SynthesisLight.transform.position = AllBoxList[boxID].transform.position;
+            SynthesisLight.transform.position = AllBoxList[boxID].position;
             SynthesisLight.Update(0);
             // Turning it off and then on restarts the animation at the new box.
             SynthesisLight.gameObject.SetActive(false);

@@ -26,7 +26,7 @@ public class TopBoxMgr : MonoBehaviour
 		Vector3 PS = rtran.anchoredPosition;
 		// Aspect ratio height/width rounded to 2 places. For example, 1920x1080 gives 1.78. Taller
 		// screens push the bar further down to clear notches.
-		float Height = (float)Screen.height / (float)Screen.width;
+		float Height = (float)Screen.height / Screen.width;
 		Height = (float)System.Math.Round(Height,2);
 		if(Height == 1.6f)
 		{

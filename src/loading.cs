@@ -80,7 +80,7 @@ public class loading : MonoBehaviour
         {
             // The 0.1 offset makes the bar full when loading reaches 0.9. For example, progress
             // 0.45 shows a fill of 0.55.
-            progress.fillAmount = (float)asyncOperation.progress + 0.1f;
+            progress.fillAmount = asyncOperation.progress + 0.1f;
             yield return null;
         }
         progress.fillAmount = 1;
@@ -88,8 +88,7 @@ public class loading : MonoBehaviour
 
         if (AsMgr.ins)
         {
-            if (AsMgr.ins)
-                AsMgr.ins.statisticalYMEvents("all_loading_end", "1");
+            AsMgr.ins.statisticalYMEvents("all_loading_end", "1");
             if (SyGameBasicData.PlayerGuide == 0)
             {
                 AsMgr.ins.statisticalYMEvents("new_loading_end", "1");
@@ -165,7 +164,7 @@ public class loading : MonoBehaviour
             if (!transform.GetChild(i).gameObject.activeSelf)
             {
                 transform.GetChild(i).gameObject.SetActive(true);
-                (transform.GetChild(i).GetComponent<commonTips>()).showNews(news);
+                transform.GetChild(i).GetComponent<commonTips>().showNews(news);
                 haveItemForUse = true;
                 break;
             }

@@ -45,7 +45,6 @@ namespace UnityEngine
     {
         public Vector3 eulerAngles;
         public static Quaternion identity { get { return new Quaternion(); } }
-        public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
         public static Quaternion Euler(Vector3 e) { return new Quaternion { eulerAngles = new Vector3(e.x % 360, e.y % 360, e.z % 360) }; }
     }
 
