@@ -207,14 +207,9 @@ public class CashOutWindow : BaseUI {
         }
 
         // At least one button must report a positive id, or showDatas is still null here.
-        VideoCashOutData vargs = new VideoCashOutData();
-        vargs.goods_id = int.Parse(showDatas[1].ToString());
-        vargs.money = int.Parse(showDatas[2].ToString());
-        vargs.video = int.Parse(showDatas[3].ToString());
-
-        cashMoney = vargs.money;
-        goodsid = vargs.goods_id;
-        needVideo = vargs.video;
+        goodsid = int.Parse(showDatas[1].ToString());
+        cashMoney = int.Parse(showDatas[2].ToString());
+        needVideo = int.Parse(showDatas[3].ToString());
         updateData();
     }
 

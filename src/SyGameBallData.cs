@@ -68,8 +68,7 @@ public class SyGameBallData : MonoBehaviour
             List_1.Add(item1);
         }
         persionData.Add("Ballist", List_1);
-        string da = persionData.ToString();
-        PlayerPrefs.SetString(dataUrl, da);
+        PlayerPrefs.SetString(dataUrl, persionData.ToString());
     }
 
     /// <summary>

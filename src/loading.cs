@@ -118,11 +118,10 @@ public class loading : MonoBehaviour
     void System_gameSetting()
     {
         //计算方案  根据时间戳  然后在转换时间
-        DateTime timeStartspan = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)); // 当地时区
+        DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)); // 当地时区
         // Seconds since the local-time epoch are turned straight back into a date, which gives the
         // device's current local date as a short date string.
-        long set_timeStamp = (long)(DateTime.Now - timeStartspan).TotalSeconds;
-        DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+        long set_timeStamp = (long)(DateTime.Now - dateTimeStart).TotalSeconds;
         string setTodayTime = dateTimeStart.AddSeconds(set_timeStamp).ToShortDateString();
 
         // Only a first-run player (PlayerGuide 0) stores this date. isNewplayerUpload then
@@ -208,13 +207,12 @@ public class loading : MonoBehaviour
             return;
         }
 
-        string json = res;
         // An empty response returns without any fallback, so no new-player check runs at all.
-        if (json == null || json == "")
+        if (res == null || res == "")
         {
             return;
         }
-        JsonObject jsonObj = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(json);
+        JsonObject jsonObj = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(res);
         if (jsonObj.GetInt("code") == 0)
         {//请求数据成功
             JsonObject jsonObjdata = jsonObj.GetJsonObject("data");
@@ -299,12 +297,11 @@ public class loading : MonoBehaviour
 
         NetMgr.post("gameSetting", jsonObj.ToString(), (string res) =>
         {
-            string json = res;
-            if (json == null || json == "")
+            if (res == null || res == "")
             {
                 return;
             }
-            JsonObject jsonResObj = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(json);
+            JsonObject jsonResObj = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(res);
             if (jsonResObj.GetInt("code") == 0)
             {//请求数据成功
 
