@@ -17,7 +17,7 @@ public class Enemy : MonoBehaviour
     private bool IsPlayDragonBonesAni;
     public UnityEngine.Transform newsParent;
 
-    private bool isLift = true;
+    private bool isAlive = true;
     private int boxID = -111;
     // Start is called before the first frame update
     void Start()
@@ -49,10 +49,10 @@ public class Enemy : MonoBehaviour
         Score = SyGameBasicData.HighestLevel * Random.Range(5, 11);
         BG.transform.localScale = Vector3.zero;
         iTween.ScaleTo(BG.gameObject, iTween.Hash("scale", Vector3.one, "time", 0.1f, "easetype", iTween.EaseType.easeOutCubic));
-        isLift = true;
+        isAlive = true;
     }
 
-    public void delNum(int id , int num, int reward)
+    public void delNum(int level , int num, int reward)
     {
         myAni.SetTrigger("hit");
         GetComponent<Animator>().SetTrigger("hit");
@@ -60,12 +60,12 @@ public class Enemy : MonoBehaviour
         if (Score > num)
         {
             Score -= num;
-            addReward(id, reward);
+            addReward(level, reward);
         }
         else
         {
             Score = 0;
-            addReward(id, reward);
+            addReward(level, reward);
         }
 
         if (GoldDragonBones != null)
@@ -78,12 +78,12 @@ public class Enemy : MonoBehaviour
         }
     }
 
-    private void addReward(int id ,int reward)
+    private void addReward(int level ,int reward)
     {
         // The coin amount is a separate random 1–5 and does not depend on the reward parameter.
         int coin = Random.Range(1, 6);
         SyGameBasicData.NowScore += reward;
-        SyGameBasicData.AddBallReward(id, coin);
+        SyGameBasicData.AddBallReward(level, coin);
     }
 
     // Update is called once per frame
@@ -99,11 +99,11 @@ public class Enemy : MonoBehaviour
 
         if (Score < 1)
         {
-            // isLift makes the break sequence run only once per Init.
-            if (!isLift)
+            // isAlive makes the break sequence run only once per Init.
+            if (!isAlive)
                 return;
 
-            isLift = false;
+            isAlive = false;
             if (dragonBones != null)
             {
                 dragonBones.gameObject.SetActive(true);

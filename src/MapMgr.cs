@@ -151,13 +151,13 @@ public class MapMgr : MonoBehaviour {
 			return;
 		// Draws only from the free part of MapBoxIDs.
 		int ran_index = Random.Range (0, emptyNum);
-		int BxoId = MapBoxIDs [ran_index];
-		if (deconstruction_BoxID(BxoId)) {
+		int BoxId = MapBoxIDs [ran_index];
+		if (deconstruction_BoxID(BoxId)) {
 			return;
 		}
 		// A box qualifies only if no neighbour holds an enemy. The last id (Count - 1) is never
 		// used for spawning.
-		if (CheckBox(BxoId) == 0 && BxoId != (MapBoxIDs.Count - 1)) {
+		if (CheckBox(BoxId) == 0 && BoxId != (MapBoxIDs.Count - 1)) {
 			//可以建怪
 			buildNewEnemy( ran_index);
 		} else {

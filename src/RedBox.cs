@@ -48,12 +48,12 @@ public class RedBox : MonoBehaviour
     {
         for (int i = 0; i < num; i++)
         {
-            GameObject Effb = Instantiate(Resources.Load("Prefab/ItemPrefab/HPIcon_effItem")) as GameObject;
+            GameObject effItem = Instantiate(Resources.Load("Prefab/ItemPrefab/HPIcon_effItem")) as GameObject;
 
-            Effb.transform.SetParent(CanvasNewsMgr.ins.HPReward.transform);
-            Effb.transform.localPosition = StartPos;
-            Effb.transform.localScale = Vector3.one;
-            Effb.GetComponent<RedPackeffItem>().Mover(StartPos,endPos);
+            effItem.transform.SetParent(CanvasNewsMgr.ins.HPReward.transform);
+            effItem.transform.localPosition = StartPos;
+            effItem.transform.localScale = Vector3.one;
+            effItem.GetComponent<RedPackeffItem>().Mover(StartPos,endPos);
             yield return new WaitForSeconds(.01f);
         }
     }

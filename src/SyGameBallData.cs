@@ -41,33 +41,33 @@ public class SyGameBallData : MonoBehaviour
     {
         // Format: {"Ballist":[{"num":level},...]}. A missing "Ballist" key yields an empty list.
         JsonObject persionData = SimpleJson.SimpleJson.DeserializeObject<JsonObject>(PlayerPrefs.GetString(dataUrl));
-        List<int> List_1 = new List<int>();
+        List<int> ballList = new List<int>();
         if (persionData.ContainsKey("Ballist"))
         {
-            List<object> List_Temp = persionData.GetJsonArray("Ballist");
-            foreach (var item in List_Temp)
+            List<object> ballArray = persionData.GetJsonArray("Ballist");
+            foreach (var item in ballArray)
             {
                 JsonObject numitem = item as JsonObject;
                 int num = numitem.GetInt("num");
-                List_1.Add(num);
+                ballList.Add(num);
             }
 
 
         }
-        NowShowBallList = List_1;
+        NowShowBallList = ballList;
     }
 
     static void writeData()
     {
         JsonObject persionData = new JsonObject();
-        JsonArray List_1 = new JsonArray();
+        JsonArray ballArray = new JsonArray();
         foreach (var item in NowShowBallList)
         {
-            JsonObject item1 = new JsonObject();
-            item1.Add("num", item);
-            List_1.Add(item1);
+            JsonObject ballItem = new JsonObject();
+            ballItem.Add("num", item);
+            ballArray.Add(ballItem);
         }
-        persionData.Add("Ballist", List_1);
+        persionData.Add("Ballist", ballArray);
         PlayerPrefs.SetString(dataUrl, persionData.ToString());
     }
 

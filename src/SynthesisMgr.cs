@@ -22,7 +22,7 @@ public class SynthesisMgr : MonoBehaviour {
 
     public GameObject MoveHand;
 
-    float MaxTIpsTime = 5;
+    float MaxTipsTime = 5;
 
     private float tips_WaitTime = 30;
 
@@ -70,8 +70,8 @@ public class SynthesisMgr : MonoBehaviour {
         // Replaces the field initializer, so the first cash-piece spawn comes one qiBaoTime after
         // start.
         waitTime = SyGameBasicData.qiBaoTime();
-        // The first hint appears after MaxTIpsTime (5 s), not after the 30 s initial value.
-        tips_WaitTime = MaxTIpsTime;
+        // The first hint appears after MaxTipsTime (5 s), not after the 30 s initial value.
+        tips_WaitTime = MaxTipsTime;
         GameEventConter.Instance.AddEvent(GMEventType.UnLock_Hecheng, UnLock_HechengEvent);
     }
 
@@ -169,7 +169,7 @@ public class SynthesisMgr : MonoBehaviour {
     /// </summary>
     public void UpdateHand_MaxTime()
     {
-        tips_WaitTime = MaxTIpsTime;
+        tips_WaitTime = MaxTipsTime;
         if (MoveHand.activeSelf)
         {
             iTween.Stop(MoveHand);
@@ -426,24 +426,24 @@ public class SynthesisMgr : MonoBehaviour {
         // board.
         for (int i = 0; i < SyGameBasicData.SynthesisBox.Count; i++)
         {
-            int ran = SyGameBasicData.SynthesisBox[i];
-            if(ran > 0)
+            int level = SyGameBasicData.SynthesisBox[i];
+            if(level > 0)
             {
                 GameObject go = Object.Instantiate(Resources.Load("Prefab/ItemPrefab/Item"), Vector3.zero, Quaternion.identity) as GameObject;
                 go.transform.SetParent(AllBoxList[i]);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
-                go.GetComponent<ItemBall>().Init(i, ran);
+                go.GetComponent<ItemBall>().Init(i, level);
             }
-            else if(ran < 0)
+            else if(level < 0)
             {
                 GameObject go = Object.Instantiate(Resources.Load("Prefab/ItemPrefab/ChessPieceCashItem"), Vector3.zero, Quaternion.identity) as GameObject;
                 go.transform.SetParent(AllBoxList[i]);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
                 // Cash pieces are saved negated. The piece is initialised with the positive value.
-                ran = -ran;
-                go.GetComponent<ChessPieceCashItem>().Init(i, ran);
+                level = -level;
+                go.GetComponent<ChessPieceCashItem>().Init(i, level);
             }
         }
     }

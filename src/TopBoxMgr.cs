@@ -26,17 +26,17 @@ public class TopBoxMgr : MonoBehaviour
 		Vector3 PS = rtran.anchoredPosition;
 		// Aspect ratio height/width rounded to 2 places. For example, 1920x1080 gives 1.78. Taller
 		// screens push the bar further down to clear notches.
-		float Height = (float)Screen.height / Screen.width;
-		Height = (float)System.Math.Round(Height,2);
-		if(Height == 1.6f)
+		float ratio = (float)Screen.height / Screen.width;
+		ratio = (float)System.Math.Round(ratio,2);
+		if(ratio == 1.6f)
 		{
 			PS.y = -120;
 		}
-		else if(Height == 1.78f)
+		else if(ratio == 1.78f)
 		{
 			PS.y = -120;
 		}
-		else if(Height > 1.78f)
+		else if(ratio > 1.78f)
 		{
 			PS.y = -200;
 		}
@@ -153,10 +153,10 @@ public class TopBoxMgr : MonoBehaviour
 	public void GetImage(Image ImageSprite,string url)
 	{
 		// The cache file name is the MD5 of the url, so the same url maps to the same file.
-		string weburl = NetMgr.GetMD5(url);
-		if(File.Exists(Application.dataPath + @"/RaccoonRescue/Resources/png/DownloadPng/" + weburl + @",png"))
+		string fileName = NetMgr.GetMD5(url);
+		if(File.Exists(Application.dataPath + @"/RaccoonRescue/Resources/png/DownloadPng/" + fileName + @",png"))
 		{
-			Sprite ImgSpr = Resources.Load("png/DownloadPng/" + weburl, typeof(Sprite)) as Sprite;
+			Sprite ImgSpr = Resources.Load("png/DownloadPng/" + fileName, typeof(Sprite)) as Sprite;
 			ImageSprite.sprite = ImgSpr;
 		}
 		else
@@ -164,7 +164,7 @@ public class TopBoxMgr : MonoBehaviour
 	}
 
 	  
-    IEnumerator DownloadImage(Image ImgHeadurl, string url)
+    IEnumerator DownloadImage(Image ImageSprite, string url)
 	{  
 		UnityWebRequest www = UnityWebRequest.Get(url);
 		DownloadHandlerTexture downloadTexture = new DownloadHandlerTexture(true);
@@ -179,15 +179,15 @@ public class TopBoxMgr : MonoBehaviour
 			texture = downloadTexture.texture;
 			// The pivot is (0,0), the bottom-left corner of the sprite.
 			Sprite ImgSpr = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
-			ImgHeadurl.sprite = ImgSpr; 
-			string weburl = NetMgr.GetMD5(url) + ".png";
+			ImageSprite.sprite = ImgSpr; 
+			string fileName = NetMgr.GetMD5(url) + ".png";
 
-			SaveTextureToFile(texture, weburl);
+			SaveTextureToFile(texture, fileName);
 		}
 		www.Dispose();
 	}
 
-     void SaveTextureToFile(Texture2D texture,string url) 
+     void SaveTextureToFile(Texture2D texture,string fileName) 
 	{
 		/** 图片编码 **/
 		byte[] bytes = texture.EncodeToPNG ();
@@ -195,7 +195,7 @@ public class TopBoxMgr : MonoBehaviour
 		if(!Directory.Exists(_path))
 			Directory.CreateDirectory(_path);
 		/** 读写文件**/
-		FileStream file = File.Open (_path + url, FileMode.Create);
+		FileStream file = File.Open (_path + fileName, FileMode.Create);
 		BinaryWriter writer = new BinaryWriter (file);
 		writer.Write (bytes);
 		file.Close ();
