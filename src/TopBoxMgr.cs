@@ -84,7 +84,7 @@ public class TopBoxMgr : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-		lbPlayGold.text = "" + Utils.SwithToString (SyGameBasicData.PlayerGold);
+		lbPlayGold.text = Utils.SwithToString (SyGameBasicData.PlayerGold);
 
     }
 
